@@ -77,7 +77,7 @@ public class s_LevelGenerator : MonoBehaviour {
 		// difficulty.
 		int k = Random.Range(0, detectDifficulty());
 		Section newSection;
-		// k 3 and 4 both build Section4, and any k without its own case builds Section0.
+		// Each k builds its own section, and any k without its own case builds Section0.
 		switch (k){
 			case 1:
 				newSection= new Section1();
@@ -86,6 +86,8 @@ public class s_LevelGenerator : MonoBehaviour {
 				newSection = new Section2();
 				break;
 			case 3:
+				newSection = new Section3();
+				break;
 			case 4:
 				newSection = new Section4();
 				break;
