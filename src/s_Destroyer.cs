@@ -22,7 +22,8 @@ public class s_Destroyer : MonoBehaviour {
 		if (other.tag == "Player") {
 			onDead2Sound.Play();
 
-			other.gameObject.GetComponent<s_PgController>().ManageDeath(0);
+			s_PgController avatar = other.gameObject.GetComponent<s_PgController>();
+			avatar.ManageDeath(avatar.player);
 		} else {
 			Destroy(other.gameObject);
 		}
