@@ -62,10 +62,12 @@ static class Play {
 	}
 
 	/// <summary>
-	/// Puts the avatar under the ground row, over the lava, and runs until it falls in.
+	/// After one frame, in which an avatar put back after a fall leaves the lava, puts it under the
+	/// ground row and runs until it falls into the lava.
 	/// </summary>
 	public static void FallIntoLava() {
 		int alive = Settings.playerAlive;
+		Engine.Step();
 		Scenes.pg.transform.position = new Vector3(Scenes.pg.transform.position.x, -5.6f, 0f);
 		for (int i = 0; i < 30 && Settings.playerAlive == alive; i++) {
 			Engine.Step();

@@ -69,9 +69,13 @@ namespace UnityEngine {
 			return ignoredLayers.Contains((Math.Min(la, lb), Math.Max(la, lb))) || ignoredPairs.Contains((a, b)) || ignoredPairs.Contains((b, a));
 		}
 
-		private static bool Overlap(BoxCollider2D box, Vector3 at, BoxCollider2D other) {
+		/// <summary>
+		/// Whether the two boxes overlap; with sideTouch, boxes side by side count too, so that a body
+		/// as wide as a hole does not drop into it.
+		/// </summary>
+		private static bool Overlap(BoxCollider2D box, Vector3 at, BoxCollider2D other, bool sideTouch = false) {
 			Vector3 p = other.transform.position;
-			return Math.Abs(at.x - p.x) < (box.size.x + other.size.x) / 2 - Gap && Math.Abs(at.y - p.y) < (box.size.y + other.size.y) / 2 - Gap;
+			return Math.Abs(at.x - p.x) < (box.size.x + other.size.x) / 2 + (sideTouch ? Gap : -Gap) && Math.Abs(at.y - p.y) < (box.size.y + other.size.y) / 2 - Gap;
 		}
 
 		/// <summary>
@@ -134,7 +138,7 @@ namespace UnityEngine {
 			List<(BoxCollider2D c, float flush)> hits = new List<(BoxCollider2D, float)>();
 			if (box != null && !box.isTrigger && step != 0) {
 				foreach (BoxCollider2D c in colliders) {
-					if (c != box && !c.isTrigger && !Ignored(box, c) && !Overlap(box, from, c) && Overlap(box, to, c)) {
+					if (c != box && !c.isTrigger && !Ignored(box, c) && !Overlap(box, from, c, alongY) && Overlap(box, to, c, alongY)) {
 						float reach = alongY ? (box.size.y + c.size.y) / 2 : (box.size.x + c.size.x) / 2;
 						float centre = alongY ? c.transform.position.y : c.transform.position.x;
 						hits.Add((c, step > 0 ? centre - reach : centre + reach));
