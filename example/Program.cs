@@ -51,7 +51,7 @@ public static class Program {
 		} else if (Application.loadedLevelName == "Home") {
 			string avatars = "", buttons = "";
 			for (int i = 0; i < 4; i++) {
-				avatars += Scenes.selector.pgs[i].GetComponent<s_MenuPg>().active ? " " + (i + 1) : "";
+				avatars += Scenes.selector.pgs[i].GetComponent<Animator>().GetBool("active") ? " " + (i + 1) : "";
 				buttons += Scenes.selector.buttons[i].activeSelf ? " " + (i + 1) : "";
 			}
 			See("menu avatars active", avatars);

@@ -120,7 +120,7 @@ public class GameTests {
 		Assert.True(Settings.pTwoDead);
 		Assert.Equal(1, Pg.player);
 		Assert.True(GameObject.Find("DeadSound").GetComponent<AudioSource>().isPlaying);
-		Assert.Equal(2, GameObject.Find("DeadEye(Clone)").GetComponent<s_DeadEye>().deadP);
+		Assert.Equal(2, GameObject.Find("DeadEye(Clone)").GetComponent<Animator>().GetInteger("deadPlayer"));
 		Assert.Equal(0.4f, Scenes.eyes[1].renderer.material.color.a);
 		Assert.Equal(1f, Scenes.eyes[0].renderer.material.color.a);
 		Assert.False(Pg.uniqueAlarm.activeSelf);
@@ -201,7 +201,7 @@ public class GameTests {
 		Assert.False(end.credits.activeSelf);
 		Play.Seconds(0.2f);
 		Assert.True(end.credits.activeSelf);
-		Assert.False(end.endGame.activeSelf && end.totalScoreLabel.activeSelf);
+		Assert.False(end.totalScoreLabel.activeSelf);
 		Play.Seconds(0.3f);
 		Play.Press("Pad1_ButtonX");
 		Assert.Equal("Home", Application.loadedLevelName);

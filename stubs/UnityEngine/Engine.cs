@@ -87,9 +87,7 @@ namespace UnityEngine {
 
 		internal static MethodInfo Method(Type type, string name) {
 			if (!methods.TryGetValue((type, name), out MethodInfo m)) {
-				for (Type t = type; m == null && t != null; t = t.BaseType) {
-					m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				}
+				m = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				methods[(type, name)] = m;
 			}
 			return m;
