@@ -58,9 +58,6 @@ namespace UnityEngine {
 		public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore) {
 			if (ignore) {
 				ignoredPairs.Add((collider1, collider2));
-			} else {
-				ignoredPairs.Remove((collider1, collider2));
-				ignoredPairs.Remove((collider2, collider1));
 			}
 		}
 
@@ -97,7 +94,10 @@ namespace UnityEngine {
 				if (body == null || !o.activeSelf) {
 					continue;
 				}
-				BoxCollider2D box = colliders.Contains(o.GetComponent<BoxCollider2D>()) ? o.GetComponent<BoxCollider2D>() : null;
+				BoxCollider2D box = o.GetComponent<BoxCollider2D>();
+				if (box != null && !box.enabled) {
+					box = null;
+				}
 				body.velocity.y += -9.81f * body.gravityScale * Time.deltaTime;
 				Move(body, box, colliders, true, touchingNow);
 				Move(body, box, colliders, false, touchingNow);
