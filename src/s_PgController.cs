@@ -22,7 +22,7 @@ public class s_PgController : MonoBehaviour
 
     public TextMesh inGameScoreLabel;
 
-    //attiva banner dove si dice che il player con cui stai giocando Ã¨ SOLO quello assegnato
+    //attiva banner dove si dice che il player con cui stai giocando è SOLO quello assegnato
     public GameObject uniqueAlarm;
 
     private bool[] dead;                                        // Indica se il player corrispondente e' morto             
@@ -40,7 +40,7 @@ public class s_PgController : MonoBehaviour
     //post: avvia/inizializza tutte le variabili utilizzate per il funzionamento del gioco
     void Start()
     {
-        uniqueAlarm.SetActive(false);       //nascondi l'allarme che c'Ã¨ solo un player in gioco
+        uniqueAlarm.SetActive(false);       //nascondi l'allarme che c'è solo un player in gioco
 
         animator = GetComponent<Animator> ();
         nPlayer = Settings.numPlayer;
@@ -56,7 +56,7 @@ public class s_PgController : MonoBehaviour
         dead = new bool[nPlayer+1];
         for(int i=1; i<(nPlayer+1); i++)
         {
-            //all'inzio della partita nessun giocatore Ã¨ morto
+            //all'inzio della partita nessun giocatore è morto
             dead[i] = false;
         }
         lastPlayer = 0;               
