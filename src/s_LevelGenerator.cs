@@ -126,8 +126,7 @@ public class s_LevelGenerator : MonoBehaviour {
 	void CreateStartingPlatform()
 	{
 		//variable initialization 
-		float localTileWidth = player.GetComponent<Collider2D>().renderer.bounds.size.x;
-		tileWidth = localTileWidth;
+		tileWidth = player.GetComponent<Collider2D>().renderer.bounds.size.x;
 
 		//before level
 		float pos = -tileWidth * 6;

@@ -14,7 +14,7 @@ public class s_MusicPlayer : MonoBehaviour {
 		fadeIn = false;
 		fadeOut = false;
 
-		audio = GetComponent<AudioSource>() as AudioSource;
+		audio = GetComponent<AudioSource>();
 	}
 	
 	// Update is called once per frame

@@ -244,7 +244,6 @@ public class s_PgController : MonoBehaviour
     
     void OnCollisionEnter2D (Collision2D collision)
     {
-        int playerThisAvatar = player;
         // The angle between the contact normal and +x exceeds 150 degrees only for a head-on hit
         // with the front of a tile, not for landing on its top.
         var angle = Vector2.Angle(new Vector2(collision.contacts[0].normal.x, collision.contacts[0].normal.y), new Vector2(1, 0));
@@ -253,7 +252,7 @@ public class s_PgController : MonoBehaviour
         // last player.
         int whosPlay = 0;
         if (lastPlayer == 0){
-            whosPlay = playerThisAvatar;
+            whosPlay = player;
         } else{
             whosPlay = lastPlayer;
         }
@@ -263,11 +262,10 @@ public class s_PgController : MonoBehaviour
             onDeadSound.Play();
             //disabilita collisione con cubo che ha colpito player
             collision.gameObject.collider2D.enabled = false;
-            var tagToSearch = collision.gameObject.tag;
             // Other colliders with the same tag within 1 unit in x are switched off too, so the
             // avatar is not stopped again by the same obstacle.
-            destroyAllPillar(tagToSearch, collision.gameObject.transform.position);
-            ManageDeath(playerThisAvatar);
+            destroyAllPillar(collision.gameObject.tag, collision.gameObject.transform.position);
+            ManageDeath(player);
         } else { 
             if (IsSameColor(player, collision.gameObject.tag))
                 Physics2D.IgnoreCollision(collider2D, collision.collider, true);
