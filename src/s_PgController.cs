@@ -303,13 +303,13 @@ public class s_PgController : MonoBehaviour
 
     public void destroyAllPillar(string tagToSearch, Vector3 posToSearch)
     {
-        GameObject[] posPilastri = GameObject.FindGameObjectsWithTag (tagToSearch);
+        GameObject[] pillars = GameObject.FindGameObjectsWithTag (tagToSearch);
 
-        for (int i = 0;i<posPilastri.Length;i++) {
+        for (int i = 0;i<pillars.Length;i++) {
             //pilastri dello stesso colore, per evitare che pilastri che stanno in altri punti siano eliminati
-            if (Math.Abs(posPilastri[i].transform.position.x - posToSearch.x) < 1)
+            if (Math.Abs(pillars[i].transform.position.x - posToSearch.x) < 1)
             {
-				posPilastri[i].gameObject.collider2D.enabled = false;
+				pillars[i].gameObject.collider2D.enabled = false;
 			}
         }
     }

@@ -31,17 +31,17 @@ public class s_alertEye : MonoBehaviour
                 status = Settings.pFourDead;
                 break;
         }
-        float setAlpha;
+        float alpha;
         if (status)
         {
-            setAlpha = 0.4f;
+            alpha = 0.4f;
         }
         else
         {
-            setAlpha = 1f;
+            alpha = 1f;
         }
 
         // Keeps the RGB and changes only alpha: 0.4 for dead players, 1 for living ones.
-        renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, setAlpha);
+        renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, alpha);
     }
 }
